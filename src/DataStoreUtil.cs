@@ -10,6 +10,7 @@ using Autodesk.Revit.UI;
 using Autodesk.Revit.UI.Selection;
 using NPOI.SS.UserModel;
 using NPOI.XSSF.UserModel;
+using Binding = Autodesk.Revit.DB.Binding;
 
 namespace UIButtonDemo
 {

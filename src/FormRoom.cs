@@ -79,8 +79,8 @@ namespace UIButtonDemo
         }
 
         /// <summary>
-        /// Builds the id list and text for the selected node plus its components when it is a room;
-        /// nothing done here is shown or kept.
+        /// Lists the selected node plus its components when it is a room in 已选择构件, and selects
+        /// them in the model.
         /// </summary>
         private void treeViewRoom_DoubleClick(object sender, EventArgs e)
         {
@@ -103,6 +103,8 @@ namespace UIButtonDemo
                     selectedText += roomDataElement.Name + "\n";
                 }
             }
+            lbSelected.Text = selectedText;
+            externalCommandData.Application.ActiveUIDocument.Selection.SetElementIds(elements);
         }
 
         /// <summary>

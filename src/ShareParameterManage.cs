@@ -19,7 +19,7 @@ namespace UIButtonDemo
     {
         /// <summary>
         /// Collects family instances and host objects, runs the bounding box pass, groups by
-        /// category and reads shared definitions; none of these results reach the dialog.
+        /// category and reads the bound definitions; the groups and definitions go to the dialog.
         /// </summary>
         public Result Execute(ExternalCommandData cmdData, ref string msg, ElementSet elements)
         {
@@ -37,7 +37,7 @@ namespace UIButtonDemo
             // Category can be null for some elements, which throws here.
             var roomData = collector.GroupBy(s => s.Category.Name).ToList();
             List<Definition> definitions = DataStoreUtil.GetShareParameter(doc);
-            FormParameter formParameter = new FormParameter();
+            FormParameter formParameter = new FormParameter(cmdData, roomData, definitions);
             formParameter.ShowDialog();
             return Result.Succeeded;
         }

@@ -1174,14 +1174,13 @@ namespace UIButtonDemo.SystemFramework.Excel
                                 else
                                 {
                                     IRow row1 = sheet.CreateRow(j - 1);//从1 开始
-                                    // Later sheets repeat the property name in column 0. Data
-                                    // starts at record i*250+1, so it lands in cells 1..249 and
-                                    // record i*250 is not written.
+                                    // Later sheets repeat the property name in column 0, so
+                                    // records i*250 .. i*250+249 land in cells 1..250.
                                     row1.CreateCell(0).SetCellValue(dataList[0][j]);
 
-                                    for (int k = i * maxRcont + 1; k < (i + 1) * maxRcont && k < row; k++)
+                                    for (int k = i * maxRcont; k < (i + 1) * maxRcont && k < row; k++)
                                     {
-                                        row1.CreateCell(k % maxRcont).SetCellValue(dataList[k][j]);
+                                        row1.CreateCell(k % maxRcont + 1).SetCellValue(dataList[k][j]);
                                     }
                                 }
                                 
