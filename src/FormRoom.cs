@@ -79,7 +79,7 @@ namespace UIButtonDemo
         }
 
         /// <summary>
-        /// Lists the selected node plus its components when it is a room in 已选择构件, and selects
+        /// Shows the selected node, plus its components when it is a room, in 已选择构件 and selects
         /// them in the model.
         /// </summary>
         private void treeViewRoom_DoubleClick(object sender, EventArgs e)

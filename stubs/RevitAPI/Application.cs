@@ -26,7 +26,7 @@ namespace Autodesk.Revit.ApplicationServices
             DefinitionFile file;
             if (!sharedParameterFiles.TryGetValue(SharedParametersFilename, out file))
             {
-                file = new DefinitionFile(SharedParametersFilename);
+                file = new DefinitionFile();
                 sharedParameterFiles.Add(SharedParametersFilename, file);
             }
             return file;

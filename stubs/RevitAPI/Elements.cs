@@ -200,12 +200,7 @@ namespace Autodesk.Revit.DB
     {
         readonly Document document;
 
-        public Transaction(Document document, string name)
-        {
-            this.document = document;
-            Name = name;
-        }
-        public string Name { get; }
+        public Transaction(Document document, string name) { this.document = document; }
 
         public void Start() { document.StartTransaction(); }
 

@@ -86,8 +86,6 @@ namespace Autodesk.Revit.DB
     /// </summary>
     public class DefinitionFile
     {
-        public DefinitionFile(string filename) { Filename = filename; }
-        public string Filename { get; }
         public DefinitionGroups Groups { get; } = new DefinitionGroups();
     }
 
@@ -117,13 +115,11 @@ namespace Autodesk.Revit.DB
 
     public class DefinitionGroups : NamedSet<DefinitionGroup>
     {
-        public DefinitionGroup Create(string name) { return Add(name, new DefinitionGroup(name)); }
+        public DefinitionGroup Create(string name) { return Add(name, new DefinitionGroup()); }
     }
 
     public class DefinitionGroup
     {
-        public DefinitionGroup(string name) { Name = name; }
-        public string Name { get; }
         public Definitions Definitions { get; } = new Definitions();
     }
 

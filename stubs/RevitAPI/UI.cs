@@ -46,14 +46,17 @@ namespace Autodesk.Revit.UI
 
     public class UIControlledApplication
     {
-        readonly Dictionary<string, List<RibbonPanel>> tabs = new Dictionary<string, List<RibbonPanel>>();
+        readonly HashSet<string> tabs = new HashSet<string>();
 
         /// <summary>
         /// Throws when the tab exists, as Revit does.
         /// </summary>
         public void CreateRibbonTab(string tabName)
         {
-            tabs.Add(tabName, new List<RibbonPanel>());
+            if (!tabs.Add(tabName))
+            {
+                throw new ArgumentException("The tab exists already.", nameof(tabName));
+            }
         }
 
         /// <summary>
@@ -61,23 +64,19 @@ namespace Autodesk.Revit.UI
         /// </summary>
         public RibbonPanel CreateRibbonPanel(string tabName, string panelName)
         {
-            RibbonPanel panel = new RibbonPanel(panelName);
-            tabs[tabName].Add(panel);
-            return panel;
+            if (!tabs.Contains(tabName))
+            {
+                throw new ArgumentException("No tab of that name.", nameof(tabName));
+            }
+            return new RibbonPanel();
         }
     }
 
     public class RibbonPanel
     {
-        public RibbonPanel(string name) { Name = name; }
-        public string Name { get; }
-        public List<RibbonItem> Items { get; } = new List<RibbonItem>();
-
         public RibbonItem AddItem(RibbonItemData itemData)
         {
-            RibbonItem item = new PushButton((PushButtonData)itemData);
-            Items.Add(item);
-            return item;
+            return new PushButton();
         }
 
         public void AddSeparator()
@@ -87,21 +86,16 @@ namespace Autodesk.Revit.UI
 
     public abstract class RibbonItemData
     {
-        protected RibbonItemData(string name) { Name = name; }
-        public string Name { get; }
     }
 
+    /// <summary>
+    /// Revit creates the class named here from the assembly at that path when the button is clicked.
+    /// </summary>
     public class PushButtonData : RibbonItemData
     {
-        public PushButtonData(string name, string text, string assemblyName, string className) : base(name)
+        public PushButtonData(string name, string text, string assemblyName, string className)
         {
-            Text = text;
-            AssemblyName = assemblyName;
-            ClassName = className;
         }
-        public string Text { get; }
-        public string AssemblyName { get; }
-        public string ClassName { get; }
     }
 
     public abstract class RibbonItem
@@ -111,8 +105,6 @@ namespace Autodesk.Revit.UI
 
     public class PushButton : RibbonItem
     {
-        public PushButton(PushButtonData data) { Data = data; }
-        public PushButtonData Data { get; }
         public ImageSource LargeImage { get; set; }
     }
 
