@@ -45,7 +45,7 @@ namespace UIButtonDemo.Tests
         public void RowByOrderTakesHeadersFromTheFirstElementInBlocksOfMaxCol()
         {
             ExcelOP excel = new ExcelOP("", Model.TempFile(".xls"));
-            excel.ElementsToExcelRowByOrder_NPOI(Elements(Model.Open(Doors)), 3);
+            excel.ElementsToExcelRowByOrder_NPOI(Elements(Model.Open(Doors.Concat(new[] { "FamilyInstance|窗|C1||类型=推拉窗|宽度=1500" }).ToArray())), 3);
 
             IWorkbook book = Model.Read(excel.ExportExcelFilePath);
             ISheet doors = book.GetSheet("门");
@@ -57,6 +57,9 @@ namespace UIButtonDemo.Tests
             Assert.Equal(new[] { "M1", "2100" }, doors.Row(5));
             Assert.Equal(new[] { "M2", "" }, doors.Row(6));
             Assert.Equal(new[] { "W1", "200" }, book.GetSheet("墙").Row(1));
+            ISheet windows = book.GetSheet("窗");
+            Assert.Equal(new[] { "C1", "推拉窗", "1500" }, windows.Row(1));
+            Assert.Equal(1, windows.LastRowNum);
         }
 
         [Fact]

@@ -45,7 +45,7 @@ namespace UIButtonDemo.Tests
         public void RuleExportWritesEveryElementOfALargeCategoryOnce()
         {
             ExternalCommandData data = Model.Open(Enumerable.Range(0, 300).Select(i => "FamilyInstance|门|M" + i + "||类型=单扇门|宽度=" + i)
-                .Concat(new[] { "HostObject|墙|W1||类型=常规|厚度=200" }).ToArray());
+                .Concat(Enumerable.Range(0, 249).Select(i => "HostObject|墙|W" + i + "||类型=常规|厚度=200")).ToArray());
             ExcelOP excel = new ExcelOP(Model.Workbook(".xls", new[] { new[] { "ID" }, new[] { "类型" }, new[] { "宽度" } }), "");
             excel.ExcelToDataTable_NOPI(false, 1, 0);
             excel.DataTableToListByColumn();
@@ -55,9 +55,10 @@ namespace UIButtonDemo.Tests
             IWorkbook book = Model.Read(excel.ExportExcelFilePath);
             Assert.Equal(new[] { "门0", "门1", "墙" }, Enumerable.Range(0, book.NumberOfSheets).Select(i => book.GetSheetName(i)));
             ISheet wall = book.GetSheet("墙");
-            Assert.Equal(new[] { "ID", data.Named("W1").Id.ToString() }, wall.Row(0));
-            Assert.Equal(new[] { "类型", "W1" }, wall.Row(1));
-            Assert.Equal(new[] { "宽度", "" }, wall.Row(2));
+            Assert.Equal(new[] { "ID", data.Named("W0").Id.ToString() }, wall.Row(0).Take(2));
+            Assert.Equal(new[] { "类型", "W0", "W248" }, wall.Row(1).Where((v, i) => i < 2 || i == 249));
+            Assert.Equal(250, wall.Row(1).Length);
+            Assert.Equal(new[] { "宽度", "" }, wall.Row(2).Take(2));
             Assert.Equal("宽度", book.GetSheet("门1").Cell(2, 0));
             Assert.Equal(Enumerable.Range(0, 300).Select(i => i.ToString()),
                 book.GetSheet("门0").Row(2).Skip(1).Concat(book.GetSheet("门1").Row(2).Skip(1)));

@@ -1070,7 +1070,9 @@ namespace UIButtonDemo.SystemFramework.Excel
                     int col = dataList[0].Count;//列属性 加1
                     int row = dataList.Count;
                     //超出单工作表最大列数时分块向下写
-                    int sheetColumn = col / maxColumn;
+                    // For example, maxColumn 3 and 3 columns give sheetColumn 0, one block; 4 columns
+                    // give 1, two blocks.
+                    int sheetColumn = (col - 1) / maxColumn;
 
                     // The sheet name is the category name. Grouping by category keeps names unique
                     // within one workbook.
@@ -1138,8 +1140,8 @@ namespace UIButtonDemo.SystemFramework.Excel
                     int col = dataList[0].Count;//列属性 加1
                     int row = dataList.Count;
                     // For example, 600 records give sheetRow 2. That makes three sheets named
-                    // category + "0", "1" and "2".
-                    int sheetRow = row / maxRcont;
+                    // category + "0", "1" and "2". 250 records give 0, one sheet named by the category.
+                    int sheetRow = (row - 1) / maxRcont;
 
 
                     if (sheetRow == 0)//小于单工作表最大行数
