@@ -89,7 +89,7 @@ namespace UIButtonDemo
                     //定义参数及参数类型
                     ExternalDefinitionCreationOptions externalDefinitionCreationOptions = new ExternalDefinitionCreationOptions(parameterName, parameterType)
                     {
-                        UserModifiable = true
+                        UserModifiable = canModify
                     };
                     Definition definition;
                     try

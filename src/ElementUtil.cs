@@ -37,13 +37,13 @@ namespace UIButtonDemo
 					{
 						num3 = boundingBoxXYZ.Min.Y;
 					}
-					if (num4 < boundingBoxXYZ.Min.X)
+					if (num4 < boundingBoxXYZ.Max.X)
 					{
-						num4 = boundingBoxXYZ.Min.X;
+						num4 = boundingBoxXYZ.Max.X;
 					}
-					if (num2 < boundingBoxXYZ.Min.Y)
+					if (num2 < boundingBoxXYZ.Max.Y)
 					{
-						num2 = boundingBoxXYZ.Min.Y;
+						num2 = boundingBoxXYZ.Max.Y;
 					}
 				}
 			}

@@ -27,6 +27,7 @@ namespace UIButtonDemo
             FormFamilyParameter formFamilyParameter = new FormFamilyParameter(cmdData);
             // Modal, so the command returns only after the dialog closes.
             formFamilyParameter.ShowDialog();
+            formFamilyParameter.Dispose();
             return Result.Succeeded;
         }
     }

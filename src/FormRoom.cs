@@ -114,16 +114,22 @@ namespace UIButtonDemo
         /// <param name="e"></param>
         private void btnExport_Click(object sender, EventArgs e)
         {
-            // The key filter allows only digits and backspace, but pasted text is not filtered,
-            // and Convert.ToInt32 throws on a value that is not numeric or that overflows int.
+            // The key filter allows only digits and backspace, but pasted text is not filtered;
+            // a value that is not numeric or that overflows int keeps the default 50.
             int maxNum = 50;
             if (tbMaxNum.Text != "")
             {
-                maxNum = Convert.ToInt32(tbMaxNum.Text);
+                maxNum = int.TryParse(tbMaxNum.Text, out int num) ? num : maxNum;
             }
             TreeNode groupNode = treeViewRoom.SelectedNode;
             if (groupNode == null)
             {
+                return;
+            }
+            // The export writes the rule's parameter names, so without a rule it would write nothing.
+            if (excelExport.ValueList.Count == 0)
+            {
+                MessageBox.Show("请先选择导出规则！");
                 return;
             }
             

@@ -34,11 +34,12 @@ namespace UIButtonDemo
             var ecs = collector.ToList();
 
             ElementUtil.getBoundingBox_All(cmdData, ecs);
-            // Category can be null for some elements, which throws here.
-            var roomData = collector.GroupBy(s => s.Category.Name).ToList();
+            // Category can be null for some elements; those are left out of the groups.
+            var roomData = collector.Where(s => s.Category != null).GroupBy(s => s.Category.Name).ToList();
             List<Definition> definitions = DataStoreUtil.GetShareParameter(doc);
             FormParameter formParameter = new FormParameter(cmdData, roomData, definitions);
             formParameter.ShowDialog();
+            formParameter.Dispose();
             return Result.Succeeded;
         }
     }

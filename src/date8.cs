@@ -32,6 +32,7 @@ namespace UIButtonDemo
             }
             FormRoom formRoom = new FormRoom(cmdData, roomData);
             formRoom.ShowDialog();
+            formRoom.Dispose();
             return Result.Succeeded;
         }
     }

@@ -1,6 +1,8 @@
+using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
+using System.Windows.Forms;
 using UIButtonDemo.SystemFramework.Excel;
 using Xunit;
 
@@ -11,7 +13,11 @@ namespace UIButtonDemo.Tests
         static ExcelOP Read(string path, bool firstIsCol, int maxReadCol, int maxReadRow)
         {
             ExcelOP excel = new ExcelOP(path, "");
+            // A message box shown for a read error is closed when idle; the table then stays empty.
+            EventHandler close = (s, e) => Application.OpenForms.Cast<Form>().ToList().ForEach(f => f.Close());
+            Application.Idle += close;
             excel.ExcelToDataTable_NOPI(firstIsCol, maxReadCol, maxReadRow);
+            Application.Idle -= close;
             return excel;
         }
 
@@ -33,6 +39,13 @@ namespace UIButtonDemo.Tests
             ExcelOP xlsx = Read(Model.Workbook(".xlsx", sheet), false, 0, 0);
             Assert.Equal(new[] { "0", "1" }, Columns(xlsx.ExcelData));
             Assert.Equal(new[] { new[] { "名称", "宽度" }, new[] { "M1", "900" }, new[] { "M2", "" } }, Rows(xlsx.ExcelData));
+
+            string[][] odd = { new[] { "", "名称", "", "宽度", "宽度" }, new[] { "a", "M1", "x", "900", "1000" } };
+            ExcelOP header = Read(Model.Workbook(".xls", odd), true, 0, 0);
+            Assert.Equal(new[] { "Column1", "名称", "Column2", "宽度", "Column3" }, Columns(header.ExcelData));
+            Assert.Equal(new[] { odd[1] }, Rows(header.ExcelData));
+            ExcelOP rule = Read(Model.Workbook(".xls", odd), false, 1, 0);
+            Assert.Equal(new[] { new[] { "" }, new[] { "a" } }, Rows(rule.ExcelData));
         }
 
         [Fact]
@@ -71,6 +84,10 @@ namespace UIButtonDemo.Tests
             excel.DataTableToListByTwoColumn();
             Assert.Equal(new[] { "ID", "类型" }, excel.NameList);
             Assert.Equal(new[] { "编码", "B1" }, excel.ValueList);
+
+            ExcelOP headerOnly = Read(Model.Workbook(".xls", new[] { new[] { "ID", "编码" } }), true, 0, 0);
+            headerOnly.DataTableToListByRow();
+            Assert.Empty(headerOnly.NameList);
         }
 
         [Fact]

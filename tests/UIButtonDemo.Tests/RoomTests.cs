@@ -35,6 +35,14 @@ namespace UIButtonDemo.Tests
                 tree.SelectedNode = tree.Nodes[1];
                 doubleClick.Invoke(form, new object[] { tree, EventArgs.Empty });
                 Assert.Equal("102\nM1\n桌\n", form.Find<Label>("lbSelected").Text);
+
+                // Export without a rule: a message box, not the save dialog.
+                string shown = null;
+                EventHandler close = (s, e) => Application.OpenForms.Cast<Form>().Where(f => f != form).ToList().ForEach(f => { shown = f.GetType().Name; f.Close(); });
+                Application.Idle += close;
+                form.Find<Button>("btnExport").PerformClick();
+                Application.Idle -= close;
+                Assert.Equal("MessageBoxForm", shown);
             });
             Assert.Equal(Result.Succeeded, result);
             Assert.Equal(new[] { "102", "M1", "桌" }.Select(n => data.Named(n).Id.IntegerValue),

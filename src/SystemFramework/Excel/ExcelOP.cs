@@ -92,9 +92,9 @@ namespace UIButtonDemo.SystemFramework.Excel
             {
                 using (FileStream fs = File.OpenRead(ImportExcelFilePath))
                 {
-                    // Only the exact extension ".xls" gets the legacy binary reader. Every other
-                    // extension, including ".XLS", is opened as an .xlsx workbook.
-                    workbook = (fileExt == ".xls") ? (IWorkbook)new HSSFWorkbook(fs) : new XSSFWorkbook(fs);
+                    // The extension ".xls", in any case, gets the legacy binary reader. Every other
+                    // extension is opened as an .xlsx workbook.
+                    workbook = fileExt.Equals(".xls", StringComparison.OrdinalIgnoreCase) ? (IWorkbook)new HSSFWorkbook(fs) : new XSSFWorkbook(fs);
                     fs.Close();
                 }
 
@@ -153,7 +153,10 @@ namespace UIButtonDemo.SystemFramework.Excel
                         //设置第一行是表头
                         if (isFirstRowColumn)
                         {
-                            for (int j = headerRow.FirstCellNum; j < cellCount; j++)
+                            // Every sheet column from 0 gets a table column, so that table column j
+                            // is sheet column j. A blank, missing or repeated header text leaves the
+                            // name to the table (Column1, Column2, ...).
+                            for (int j = 0; j < cellCount; j++)
                             {
                                 ICell cell = headerRow.GetCell(j);
                                 if (cell != null)
@@ -161,10 +164,12 @@ namespace UIButtonDemo.SystemFramework.Excel
                                     string cellValue = cell.ToString();
                                     if (cellValue != null)
                                     {
-                                        DataColumn column = new DataColumn(cellValue);
+                                        DataColumn column = new DataColumn(dt.Columns.Contains(cellValue) ? "" : cellValue);
                                         dt.Columns.Add(column);
                                     }
                                 }
+                                else
+                                    dt.Columns.Add();
                             }
                             // With a header row, data starts on the row after the first physical
                             // row, so row 0 is never read as data.
@@ -172,7 +177,7 @@ namespace UIButtonDemo.SystemFramework.Excel
                         }
                         else
                         {
-                            for (int j = headerRow.FirstCellNum; j < cellCount; j++)
+                            for (int j = 0; j < cellCount; j++)
                             {
                                 // Without a header row, columns are named by their cell index
                                 // ("0", "1", ...) so that later reads by position line up with the
@@ -188,7 +193,7 @@ namespace UIButtonDemo.SystemFramework.Excel
                         // maxRowRead counts rows from 0, header included. For example, a value of
                         // 10 with LastRowNum 40 sets rowCount to 9, so rows 0..9 are read. A value
                         // of 0 means all rows.
-                        if (maxRowRead < rowCount && maxRowRead != 0) rowCount = maxRowRead - 1;//增加读取行限制
+                        if (maxRowRead <= rowCount && maxRowRead != 0) rowCount = maxRowRead - 1;//增加读取行限制
 
                         for (int j = startRow; j <= rowCount; j++)
                         {
@@ -344,7 +349,7 @@ namespace UIButtonDemo.SystemFramework.Excel
         {
             // Requires at least one row. Both lists get the same values from row 0, one entry per
             // column.
-            if (ExcelData.Columns.Count < 1)
+            if (ExcelData.Columns.Count < 1 || ExcelData.Rows.Count < 1)
                 return;
 
             NameList = new List<string>();
@@ -748,10 +753,7 @@ namespace UIButtonDemo.SystemFramework.Excel
                         if (i >= countdefault && rowEx != null)
                         {
                             string strEx = rowEx[name].ToString();
-                            if (strEx != "")
-                            {
-                                lineList.Add(strEx);
-                            }
+                            lineList.Add(strEx);
                         }
                         else
                         {
@@ -858,10 +860,7 @@ namespace UIButtonDemo.SystemFramework.Excel
                         if (i >= countdefault && rowEx != null)
                         {
                             string strEx = rowEx[name].ToString();
-                            if (strEx != "")
-                            {
-                                lineList.Add(strEx);
-                            }
+                            lineList.Add(strEx);
                         }
                         else
                         {
