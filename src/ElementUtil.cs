@@ -12,46 +12,42 @@ namespace UIButtonDemo
 		/// 形状范围扩大10mm
 		/// </summary>
 		/// <param name="ecd"></param>
-		/// <param name="Elements"></param>
-		public static void getBoundingBox_All(ExternalCommandData ecd, List<Element> Elements)
+		/// <param name="elements"></param>
+		public static void getBoundingBox_All(ExternalCommandData ecd, List<Element> elements)
 		{
-			Autodesk.Revit.UI.UIApplication application = ecd.Application;
-			Autodesk.Revit.UI.UIDocument activeUIDocument = application.ActiveUIDocument;
-			Document document = activeUIDocument.Document;
-			BoundingBoxXYZ boundingBoxXYZ = new BoundingBoxXYZ();
-			double num = 0.0;
-			double num2 = num;
-			double num3 = num;
-			double num4 = num;
-			double num5 = num;
-			foreach (Element Element in Elements)
+			Document document = ecd.Application.ActiveUIDocument.Document;
+			double minX = 0.0;
+			double minY = 0.0;
+			double maxX = 0.0;
+			double maxY = 0.0;
+			foreach (Element element in elements)
 			{
-				boundingBoxXYZ = Element.get_BoundingBox(document.ActiveView);
+				BoundingBoxXYZ boundingBoxXYZ = element.get_BoundingBox(document.ActiveView);
 				if (boundingBoxXYZ != null)
 				{
-					if (num5 > boundingBoxXYZ.Min.X)
+					if (minX > boundingBoxXYZ.Min.X)
 					{
-						num5 = boundingBoxXYZ.Min.X;
+						minX = boundingBoxXYZ.Min.X;
 					}
-					if (num3 > boundingBoxXYZ.Min.Y)
+					if (minY > boundingBoxXYZ.Min.Y)
 					{
-						num3 = boundingBoxXYZ.Min.Y;
+						minY = boundingBoxXYZ.Min.Y;
 					}
-					if (num4 < boundingBoxXYZ.Max.X)
+					if (maxX < boundingBoxXYZ.Max.X)
 					{
-						num4 = boundingBoxXYZ.Max.X;
+						maxX = boundingBoxXYZ.Max.X;
 					}
-					if (num2 < boundingBoxXYZ.Max.Y)
+					if (maxY < boundingBoxXYZ.Max.Y)
 					{
-						num2 = boundingBoxXYZ.Max.Y;
+						maxY = boundingBoxXYZ.Max.Y;
 					}
 				}
 			}
 			// Widens each side by 10 in internal units (feet), not millimetres.
-			num5 -= 10.0;
-			num3 -= 10.0;
-			num4 += 10.0;
-			num2 += 10.0;
+			minX -= 10.0;
+			minY -= 10.0;
+			maxX += 10.0;
+			maxY += 10.0;
 		}
 
 		/// <summary>
@@ -64,22 +60,16 @@ namespace UIButtonDemo
 			List<Element> visibleRvtLink = new List<Element>();
 
 			// Documents without an active view, such as linked files, are skipped.
-			foreach (Autodesk.Revit.DB.Document linkDoc in app.Documents)
+			foreach (Autodesk.Revit.DB.Document doc in app.Documents)
 			{
-				Autodesk.Revit.DB.Document doc = linkDoc;
 				View activeView = doc.ActiveView;
 				if (activeView == null)
 				{
 					continue;
 				}
 
-				FilteredElementCollector collector;
-                collector = new FilteredElementCollector(doc);
-				// The link types collected here are not used.
-				var allinstances = collector.OfCategory(BuiltInCategory.OST_RvtLinks).OfClass(typeof(RevitLinkType)).ToElements();
-
 				//linkInstance
-				collector = new FilteredElementCollector(doc);
+				FilteredElementCollector collector = new FilteredElementCollector(doc);
 				// Only link instances are returned, with no visibility check.
 				var inst = collector.OfCategory(BuiltInCategory.OST_RvtLinks).OfClass(typeof(Autodesk.Revit.DB.Instance)).ToElements();
 
