@@ -20,9 +20,9 @@ namespace UIButtonDemo
 		/// Returns "" when the parameter is missing or has no string value, so callers never get
 		/// null.
 		/// </summary>
-		public static string RetriveDataFromElementSP(Element view, string PropertyName)
+		public static string RetriveDataFromElementSP(Element element, string PropertyName)
 		{
-			Parameter parameter = view.LookupParameter(PropertyName);
+			Parameter parameter = element.LookupParameter(PropertyName);
 			if (parameter == null)
 			{
 				return "";
@@ -43,8 +43,7 @@ namespace UIButtonDemo
 			DefinitionBindingMapIterator definitionBindingMapIterator = doc.ParameterBindings.ForwardIterator();
 			while (definitionBindingMapIterator.MoveNext())
 			{
-				Definition key = definitionBindingMapIterator.Key;
-				list.Add(key);
+				list.Add(definitionBindingMapIterator.Key);
 			}
 			return list;
 		}
@@ -110,9 +109,8 @@ namespace UIButtonDemo
                     // to the document.
                     if (bounding)
                     {
-                        foreach (Category item in categorySet)
+                        foreach (Category category in categorySet)
                         {
-                            Category category = item;
                             if (instanceBinding != null)
                             {
                                 if (!instanceBinding.Categories.Contains(category))
