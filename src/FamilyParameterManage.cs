@@ -16,14 +16,10 @@ namespace UIButtonDemo
     public class FamilyParameterManage : IExternalCommand
     {
         /// <summary>
-        /// Opens the family parameter dialog with the command data; uiDoc and doc are not used.
+        /// Opens the family parameter dialog with the command data.
         /// </summary>
         public Result Execute(ExternalCommandData cmdData, ref string msg, ElementSet elements)
         {
-            
-            UIDocument uiDoc = cmdData.Application.ActiveUIDocument;
-            Document doc = uiDoc.Document;
-            
             FormFamilyParameter formFamilyParameter = new FormFamilyParameter(cmdData);
             // Modal, so the command returns only after the dialog closes.
             formFamilyParameter.ShowDialog();
