@@ -16,14 +16,14 @@ namespace UIButtonDemo
         List<Category> categories;
 
         /// <summary>
-        /// RD 为按类别分组的构件，definitions 为文档中已绑定的参数
+        /// categoryGroups 为按类别分组的构件，definitions 为文档中已绑定的参数
         /// </summary>
-        public FormParameter(ExternalCommandData ECD, List<IGrouping<string, Element>> RD, List<Definition> definitions)
+        public FormParameter(ExternalCommandData ECD, List<IGrouping<string, Element>> categoryGroups, List<Definition> definitions)
         {
             InitializeComponent();
             externalCommandData = ECD;
-            categories = RD.Select(s => s.First().Category).ToList();
-            foreach (var item in RD)
+            categories = categoryGroups.Select(s => s.First().Category).ToList();
+            foreach (var item in categoryGroups)
             {
                 clbCategory.Items.Add(item.Key);
             }

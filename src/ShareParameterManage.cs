@@ -26,18 +26,18 @@ namespace UIButtonDemo
             UIDocument uiDoc = cmdData.Application.ActiveUIDocument;
             Document doc = uiDoc.Document;
 
-            ElementClassFilter fi = new ElementClassFilter(typeof(FamilyInstance));
-            ElementClassFilter nh = new ElementClassFilter(typeof(HostObject));
-            LogicalOrFilter or = new LogicalOrFilter(fi, nh);
+            ElementClassFilter familyInstanceFilter = new ElementClassFilter(typeof(FamilyInstance));
+            ElementClassFilter hostObjectFilter = new ElementClassFilter(typeof(HostObject));
+            LogicalOrFilter or = new LogicalOrFilter(familyInstanceFilter, hostObjectFilter);
             FilteredElementCollector collector = new FilteredElementCollector(doc);
             collector.WherePasses(or);
             var ecs = collector.ToList();
 
             ElementUtil.getBoundingBox_All(cmdData, ecs);
             // Category can be null for some elements; those are left out of the groups.
-            var roomData = collector.Where(s => s.Category != null).GroupBy(s => s.Category.Name).ToList();
+            var categoryGroups = collector.Where(s => s.Category != null).GroupBy(s => s.Category.Name).ToList();
             List<Definition> definitions = DataStoreUtil.GetShareParameter(doc);
-            FormParameter formParameter = new FormParameter(cmdData, roomData, definitions);
+            FormParameter formParameter = new FormParameter(cmdData, categoryGroups, definitions);
             formParameter.ShowDialog();
             formParameter.Dispose();
             return Result.Succeeded;
