@@ -142,8 +142,8 @@ namespace UIButtonDemo
             {
                 foreach (TreeNode item in groupNode.Nodes)
                 {
-                    Element pointertDataElement = item.Tag as Element;
-                    exportData.Add(pointertDataElement);
+                    Element componentElement = item.Tag as Element;
+                    exportData.Add(componentElement);
                 }
             }
 
