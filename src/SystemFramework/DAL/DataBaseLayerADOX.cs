@@ -39,8 +39,8 @@ namespace UIButtonDemo.SystemFramework.DAL
         {
             // Creates the catalog through its CLSID at runtime, so no compile-time reference to
             // the ADOX type is needed to instantiate it.
-            Type o1 = Marshal.GetTypeFromCLSID(new Guid("00000602-0000-0010-8000-00AA006D2EA4"));
-            ADOX.Catalog c = (ADOX.Catalog)Activator.CreateInstance(o1);
+            Type catalogType = Marshal.GetTypeFromCLSID(new Guid("00000602-0000-0010-8000-00AA006D2EA4"));
+            ADOX.Catalog c = (ADOX.Catalog)Activator.CreateInstance(catalogType);
             // Create makes a new database file at filePath; if a file already exists there,
             // creation fails before any table is added.
             c.Create("Provider=Microsoft.ACE.OLEDB.12.0;Data Source=" + filePath);
