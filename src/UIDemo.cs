@@ -28,12 +28,9 @@ namespace UIButtonDemo
             // CreateRibbonTab throws if a tab with this name already exists, for example when
             // another add-in registers the same name.
             application.CreateRibbonTab(tabName);
-            // This must equal tabName exactly. Otherwise CreateRibbonPanel looks for a tab that
-            // was never created and throws.
-            string tabName2 = "2020模型信息管理";
             string panelName1 = "扩展参数";
 
-            RibbonPanel buttonDemoPanel = application.CreateRibbonPanel(tabName2, panelName1);
+            RibbonPanel buttonDemoPanel = application.CreateRibbonPanel(tabName, panelName1);
             // Every button names this same assembly. Revit loads the class given in the button
             // data from this path when the button is clicked.
             string Path = System.Reflection.Assembly.GetExecutingAssembly().Location;
@@ -68,7 +65,7 @@ namespace UIButtonDemo
 
             // Each CreateRibbonPanel call adds a new panel to the right of the previous ones, so
             // this order sets the layout.
-            RibbonPanel buttonDemoPanel2 = application.CreateRibbonPanel(tabName2, "模型筛选");
+            RibbonPanel buttonDemoPanel2 = application.CreateRibbonPanel(tabName, "模型筛选");
             string className3 = "UIButtonDemo.date3";
             PushButtonData buttonData3 = new PushButtonData("InnerName模型筛选", "模型筛选", Path, className3);
             PushButton button3 = buttonDemoPanel2.AddItem(buttonData3) as PushButton;
@@ -76,7 +73,7 @@ namespace UIButtonDemo
             button3.ToolTip = "筛选模型信息";
 
             // 编码映射用到的
-            RibbonPanel buttonDemoPanel3 = application.CreateRibbonPanel(tabName2, "编码映射");
+            RibbonPanel buttonDemoPanel3 = application.CreateRibbonPanel(tabName, "编码映射");
             string className4 = "UIButtonDemo.date4";
             PushButtonData buttonData4 = new PushButtonData("InnerName编码映射", "编码映射", Path, className4);
             PushButton button4 = buttonDemoPanel3.AddItem(buttonData4) as PushButton;
@@ -84,7 +81,7 @@ namespace UIButtonDemo
             button4.ToolTip = "模型编码映射";
 
             //信息录入准备
-            RibbonPanel buttonDemoPanel4 = application.CreateRibbonPanel(tabName2, "扩展信息");
+            RibbonPanel buttonDemoPanel4 = application.CreateRibbonPanel(tabName, "扩展信息");
             string className5 = "UIButtonDemo.date5";
             PushButtonData buttonData5 = new PushButtonData("InnerName信息单独导入", "信息单独导入", Path, className5);
             PushButton button5 = buttonDemoPanel4.AddItem(buttonData5) as PushButton;
@@ -103,7 +100,7 @@ namespace UIButtonDemo
             button7.LargeImage = new BitmapImage(new Uri(@"pack://application:,,,/UIButtonDemo;component/pic/信息浏览.png"));
             button7.ToolTip = "模型信息浏览";
 
-            RibbonPanel buttonDemoPanel5 = application.CreateRibbonPanel(tabName2, "房间信息");
+            RibbonPanel buttonDemoPanel5 = application.CreateRibbonPanel(tabName, "房间信息");
             string className8 = "UIButtonDemo.date8";
             PushButtonData buttonData8 = new PushButtonData("InnerName房间统计", "房间统计", Path, className8);
             PushButton button8 = buttonDemoPanel5.AddItem(buttonData8) as PushButton;
