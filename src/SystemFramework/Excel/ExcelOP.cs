@@ -319,8 +319,6 @@ namespace UIButtonDemo.SystemFramework.Excel
         {
             if (NList.Count == 0 || VList.Count == 0)
                 return;
-            int col = VList.Count;
-            int row = NList.Count;
             try
             {
                 int columnCount = 1;//列，第0列为类型
@@ -409,7 +407,6 @@ namespace UIButtonDemo.SystemFramework.Excel
                 return;
 
             int col = ExcelData.Columns.Count;//列
-            List<string> strings = new List<string>();
             NameList = new List<string>();
             ValueList = new List<string>();
             ValuesList = new List<List<string>>();
@@ -439,16 +436,14 @@ namespace UIButtonDemo.SystemFramework.Excel
         public void DataTableToListByColumns(int tablei)
         {
 
-            DataTable dataTable=new DataTable();
             // An index of 0 or one outside ExcelDatas falls back to ExcelData, which is the first
             // sheet read. Needs ExcelDatas to be non-null, so the file must have been read first.
-            dataTable = tablei < ExcelDatas.Count && tablei != 0 ? ExcelDatas[tablei] : ExcelData;//默认换成第一页
+            DataTable dataTable = tablei < ExcelDatas.Count && tablei != 0 ? ExcelDatas[tablei] : ExcelData;//默认换成第一页
 
             if (dataTable.Columns.Count < 1)
                 return;
 
             int col = dataTable.Columns.Count;//列
-            List<string> strings = new List<string>();
             NameList = new List<string>();
             ValueList = new List<string>();
             ValuesList = new List<List<string>>();
@@ -486,7 +481,6 @@ namespace UIButtonDemo.SystemFramework.Excel
 
             IWorkbook workbook = new HSSFWorkbook();
             ISheet sheet = workbook.CreateSheet();
-            MemoryStream ms = new MemoryStream();
             int rowIndex = 0;
             int colIndex = 0;
             try
@@ -722,7 +716,6 @@ namespace UIButtonDemo.SystemFramework.Excel
                 if (e.LookupParameter("DataBase") != null && e.LookupParameter("DataTable") != null)
                 {
                     List<string> extendFieldsList = GetExtendProperty(e);
-                    int extendNum = extendFieldsList.Count;
 
                     if (extendFieldsList.Count > 0)
                     {
@@ -826,7 +819,6 @@ namespace UIButtonDemo.SystemFramework.Excel
                 int countdefault = firstList.Count; //被写到excel表里内置属性的数量
 
                 //扩展属性
-                int extnum = 0;
                 if (e.LookupParameter("DataBase") != null && e.LookupParameter("DataTable") != null)
                 {
                     List<string> extendFieldsList = GetExtendProperty(e);
@@ -838,7 +830,6 @@ namespace UIButtonDemo.SystemFramework.Excel
                             if (this.ValueList.Exists(s => s == namei))
                             {
                                 firstList.Add(namei);
-                                extnum++;
                             }
                         }
                     }
@@ -987,8 +978,7 @@ namespace UIButtonDemo.SystemFramework.Excel
                 {
                     var sameElements = allDataList[j];
                     List<string> title = new List<string>(sameElements[0].ToArray());
-                    int idro = -1;
-                    idro = title.FindIndex(s => s == "ID");
+                    int idro = title.FindIndex(s => s == "ID");
                     // A category without an "ID" column stops the merge for it and for every
                     // category after it.
                     if (idro == -1)
@@ -1019,7 +1009,7 @@ namespace UIButtonDemo.SystemFramework.Excel
                         datetable.Add(l);
                     }
 
-                    allDataList[j] = new List<List<string>>(datetable.ToArray());
+                    allDataList[j] = datetable;
 
 
                 }
@@ -1057,8 +1047,6 @@ namespace UIButtonDemo.SystemFramework.Excel
         {
             IWorkbook workbook = new HSSFWorkbook();
 
-            MemoryStream ms = new MemoryStream();
-
             int rowIndex = 0;
             int colIndex = 0;
 
@@ -1067,7 +1055,6 @@ namespace UIButtonDemo.SystemFramework.Excel
                 foreach (List<List<string>> dataList in allDataList)
                 {
                     int col = dataList[0].Count;//列属性 加1
-                    int row = dataList.Count;
                     //超出单工作表最大列数时分块向下写
                     // For example, maxColumn 3 and 3 columns give sheetColumn 0, one block; 4 columns
                     // give 1, two blocks.
@@ -1128,8 +1115,6 @@ namespace UIButtonDemo.SystemFramework.Excel
             int maxRcont = 250;//单工作表最大列数
             IWorkbook workbook = new HSSFWorkbook();
 
-            MemoryStream ms = new MemoryStream();
-
           
 
             try
@@ -1157,7 +1142,6 @@ namespace UIButtonDemo.SystemFramework.Excel
                     }
                     else
                     {
-                        int cell = dataList[1].Count;
                         for (int i = 0; i <= sheetRow; i++)
                         {
                             ISheet sheet = workbook.CreateSheet(dataList[0][0] + i);
@@ -1210,8 +1194,7 @@ namespace UIButtonDemo.SystemFramework.Excel
             foreach (List<List<string>> dataList in allDataList)
             {
                 //调整相同对象
-                int idco = -1;
-                idco = dataList[0].FindIndex(s => s == "ID");
+                int idco = dataList[0].FindIndex(s => s == "ID");
                 if (idco == -1)
                 {
                     continue;
@@ -1228,8 +1211,6 @@ namespace UIButtonDemo.SystemFramework.Excel
                 for (int j = 1; j < row; j++)
                 {
                     IWorkbook workbook = new HSSFWorkbook();
-                    MemoryStream ms = new MemoryStream();
-
                     ISheet sheet = workbook.CreateSheet(dataList[0][0]);
 
                     for (int i = 1; i < col; i++)
@@ -1326,7 +1307,6 @@ namespace UIButtonDemo.SystemFramework.Excel
             string safeTableName = tableName == null ? tableName : tableName.Replace("]", "]]");
             string sql = "select * from [" + safeTableName + "]" + " where RevitID = '" + ei.Id.ToString() + "' order by UpdateTime";
             DataTable dt = dbaccess.ExecuteQuery(sql);
-            List<string> fieldList = new List<string>();
             DataRow dr = null;
             if (dt != null && dt.Rows.Count > 0)
             {
