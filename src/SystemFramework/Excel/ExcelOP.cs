@@ -497,9 +497,8 @@ namespace UIButtonDemo.SystemFramework.Excel
                     colIndex++;
                     foreach (Parameter param in elem.Parameters)
                     {
-                        Parameter p = param as Parameter;
-                        string name = p.Definition.Name;
-                        string value = ParameterToString(p);
+                        string name = param.Definition.Name;
+                        string value = ParameterToString(param);
                         row.CreateCell(colIndex).SetCellValue(name);
                         row1.CreateCell(colIndex).SetCellValue(value);
                         colIndex++;
@@ -566,8 +565,7 @@ namespace UIButtonDemo.SystemFramework.Excel
 
                 foreach (Parameter param in e.Parameters)
                 {
-                    Parameter p = param as Parameter;
-                    firstList.Add(p.Definition.Name);
+                    firstList.Add(param.Definition.Name);
                 }
                 dataList.Add(firstList);
 
@@ -704,8 +702,7 @@ namespace UIButtonDemo.SystemFramework.Excel
 
                 foreach (Parameter param in e.Parameters)
                 {
-                    Parameter p = param as Parameter;
-                    firstList.Add(p.Definition.Name);
+                    firstList.Add(param.Definition.Name);
                 }
                 // Columns from this index on come from the Access table rather than from Revit
                 // parameters.
