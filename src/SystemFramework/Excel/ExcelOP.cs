@@ -542,7 +542,7 @@ namespace UIButtonDemo.SystemFramework.Excel
 
             //用类别分组
 
-            List<IGrouping<string, Element>> a = ElementList.GroupBy(e => e.Category.Name).ToList();
+            List<IGrouping<string, Element>> categoryGroups = ElementList.GroupBy(e => e.Category.Name).ToList();
 
             List<List<List<string>>> allDataList = new List<List<List<string>>>();
             List<List<string>> dataList = new List<List<string>>();
@@ -550,18 +550,18 @@ namespace UIButtonDemo.SystemFramework.Excel
             List<string> lineList = new List<string>();//实例：属性值
             maxColumn = maxCol;
 
-            foreach (IGrouping<string, Element> id in a)
+            foreach (IGrouping<string, Element> categoryGroup in categoryGroups)
             {
                 firstList = new List<string>();
                 dataList = new List<List<string>>();
 
                 // The column headers come from the first element in the group. Other elements are
                 // looked up by those names, and a missing parameter is written as an empty string.
-                Element e = id.ElementAt(0);
+                Element e = categoryGroup.ElementAt(0);
 
 
                 // column add
-                firstList.Add(id.Key);
+                firstList.Add(categoryGroup.Key);
 
                 foreach (Parameter param in e.Parameters)
                 {
@@ -570,7 +570,7 @@ namespace UIButtonDemo.SystemFramework.Excel
                 dataList.Add(firstList);
 
                 //value add
-                foreach (Element el in id)
+                foreach (Element el in categoryGroup)
                 {
                     lineList = new List<string>();
                     // Position 0 holds the element name under the category header. The category
@@ -585,7 +585,7 @@ namespace UIButtonDemo.SystemFramework.Excel
                         {
                             lineList.Add(ParameterToString(p));
                         }
-                        else if (name != id.Key)
+                        else if (name != categoryGroup.Key)
                         {
                             lineList.Add("");
                         }
@@ -612,7 +612,7 @@ namespace UIButtonDemo.SystemFramework.Excel
 
             //用类别分组
 
-            List<IGrouping<string, Element>> a = ElementList.GroupBy(e => e.Category.Name).ToList();
+            List<IGrouping<string, Element>> categoryGroups = ElementList.GroupBy(e => e.Category.Name).ToList();
 
             List<List<List<string>>> allDataList = new List<List<List<string>>>();
             List<List<string>> dataList = new List<List<string>>();
@@ -620,7 +620,7 @@ namespace UIButtonDemo.SystemFramework.Excel
             List<string> lineList = new List<string>();//实例：属性值
 
 
-            foreach (IGrouping<string, Element> id in a)
+            foreach (IGrouping<string, Element> categoryGroup in categoryGroups)
             {
                 //类名第一列头儿
 
@@ -628,10 +628,10 @@ namespace UIButtonDemo.SystemFramework.Excel
                 firstList = new List<string>();
                 dataList = new List<List<string>>();
 
-                var e = id.ElementAt(0);
+                var e = categoryGroup.ElementAt(0);
 
                 // 列头
-                firstList.Add(id.Key);
+                firstList.Add(categoryGroup.Key);
 
                 //过滤参数
                 foreach (string name in this.ValueList)
@@ -646,7 +646,7 @@ namespace UIButtonDemo.SystemFramework.Excel
                 dataList.Add(firstList);
 
                 // value add
-                foreach (Element el in id)
+                foreach (Element el in categoryGroup)
                 {
                     lineList = new List<string>();
                     lineList.Add(el.Name);
@@ -658,7 +658,7 @@ namespace UIButtonDemo.SystemFramework.Excel
                         {
                             lineList.Add(ParameterToString(p));
                         }
-                        else  if (name != id.Key)
+                        else  if (name != categoryGroup.Key)
                         {
                             lineList.Add("");
                         }
@@ -683,22 +683,22 @@ namespace UIButtonDemo.SystemFramework.Excel
 
             //用类别分组
 
-            List<IGrouping<string, Element>> a = ElementList.GroupBy(e => e.Category.Name).ToList();
+            List<IGrouping<string, Element>> categoryGroups = ElementList.GroupBy(e => e.Category.Name).ToList();
 
             List<List<List<string>>> allDataList = new List<List<List<string>>>();
             List<List<string>> dataList = new List<List<string>>();
             List<string> firstList = new List<string>();//Category:属性名称
             List<string> lineList = new List<string>();//实例：属性值
             maxColumn = maxCol;
-            foreach (IGrouping<string, Element> id in a)
+            foreach (IGrouping<string, Element> categoryGroup in categoryGroups)
             {
                 firstList = new List<string>();
                 dataList = new List<List<string>>();
 
-                var e = id.ElementAt(0);
+                var e = categoryGroup.ElementAt(0);
 
                 // 列头add
-                firstList.Add(id.Key);
+                firstList.Add(categoryGroup.Key);
 
                 foreach (Parameter param in e.Parameters)
                 {
@@ -726,7 +726,7 @@ namespace UIButtonDemo.SystemFramework.Excel
                 dataList.Add(firstList);
 
                 //属性值
-                foreach (Element el in id)
+                foreach (Element el in categoryGroup)
                 {
                     // Null when no database row matches this element's id. In that case the
                     // extended columns go through the parameter lookup instead.
@@ -752,7 +752,7 @@ namespace UIButtonDemo.SystemFramework.Excel
                             {
                                 lineList.Add(ParameterToString(p));
                             }
-                            else  if (name != id.Key)
+                            else  if (name != categoryGroup.Key)
                             {
                                 lineList.Add("");
                             }
@@ -781,7 +781,7 @@ namespace UIButtonDemo.SystemFramework.Excel
 
             //用类别分组
 
-            List<IGrouping<string, Element>> a = ElementList.GroupBy(e => e.Category.Name).ToList();
+            List<IGrouping<string, Element>> categoryGroups = ElementList.GroupBy(e => e.Category.Name).ToList();
 
             List<List<List<string>>> allDataList = new List<List<List<string>>>();
             List<List<string>> dataList = new List<List<string>>();
@@ -789,7 +789,7 @@ namespace UIButtonDemo.SystemFramework.Excel
             List<string> lineList = new List<string>();//实例：属性值
 
 
-            foreach (IGrouping<string, Element> id in a)
+            foreach (IGrouping<string, Element> categoryGroup in categoryGroups)
             {
                 //类名第一列头儿
 
@@ -797,10 +797,10 @@ namespace UIButtonDemo.SystemFramework.Excel
                 firstList = new List<string>();
                 dataList = new List<List<string>>();
 
-                var e = id.ElementAt(0);
+                var e = categoryGroup.ElementAt(0);
 
                 // 列头
-                firstList.Add(id.Key);
+                firstList.Add(categoryGroup.Key);
 
                 //过滤参数
                 foreach (string name in this.ValueList)
@@ -835,7 +835,7 @@ namespace UIButtonDemo.SystemFramework.Excel
                 dataList.Add(firstList);
 
                 // value add
-                foreach (Element el in id)
+                foreach (Element el in categoryGroup)
                 {
                     DataRow rowEx = GetExtendVaule(el);//扩展属性 有可能是null
 
@@ -857,7 +857,7 @@ namespace UIButtonDemo.SystemFramework.Excel
                             {
                                 lineList.Add(ParameterToString(p));
                             }
-                            else  if (name != id.Key)
+                            else  if (name != categoryGroup.Key)
                             {
                                 lineList.Add("");
                             }
@@ -890,24 +890,24 @@ namespace UIButtonDemo.SystemFramework.Excel
 
             //用类别分组
 
-            List<IGrouping<string, Element>> a = ElementList.GroupBy(e => e.Category.Name).ToList();
+            List<IGrouping<string, Element>> categoryGroups = ElementList.GroupBy(e => e.Category.Name).ToList();
 
             List<List<List<string>>> allDataList = new List<List<List<string>>>();
             List<List<string>> dataList = new List<List<string>>();
             List<string> firstList = new List<string>();//Category:属性名称
             List<string> lineList = new List<string>();//实例：属性值
 
-            foreach (IGrouping<string, Element> id in a)
+            foreach (IGrouping<string, Element> categoryGroup in categoryGroups)
             {
                 //类名第一列头儿
 
                 firstList = new List<string>();
                 dataList = new List<List<string>>();
 
-                var e = id.ElementAt(0);
+                var e = categoryGroup.ElementAt(0);
 
                 // 列头
-                firstList.Add(id.Key);
+                firstList.Add(categoryGroup.Key);
 
                 //参数
                 foreach (string name in this.ValueList)
@@ -918,7 +918,7 @@ namespace UIButtonDemo.SystemFramework.Excel
                 dataList.Add(firstList);
 
                 // value add
-                foreach (Element el in id)
+                foreach (Element el in categoryGroup)
                 {
                     // An empty leading entry lines up with the category name at header position 0.
                     // The category key adds nothing when no parameter has that name.
@@ -957,7 +957,7 @@ namespace UIButtonDemo.SystemFramework.Excel
                                 }
                             }
                         }
-                        else  if (name != id.Key)
+                        else  if (name != categoryGroup.Key)
                         {
                             lineList.Add("");
                         }
