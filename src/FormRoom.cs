@@ -196,7 +196,7 @@ namespace UIButtonDemo
                 // Replaces the exporter so the rule sheet read here supplies the export layout;
                 // the default exporter from the constructor is discarded.
                 excelExport = new ExcelOP(openFile.FileName, "");
-                excelExport.ExcelToDataTable_NOPI(false, 1, 0);
+                excelExport.ExcelToDataTable_NPOI(false, 1, 0);
                 excelExport.DataTableToListByColumn();
                 FormExcelView formExcelView = new FormExcelView(excelExport.ExcelData);
                 if (formExcelView.ShowDialog() == DialogResult.OK)

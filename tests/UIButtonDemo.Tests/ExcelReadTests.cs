@@ -16,7 +16,7 @@ namespace UIButtonDemo.Tests
             // A message box shown for a read error is closed when idle; the table then stays empty.
             EventHandler close = (s, e) => Application.OpenForms.Cast<Form>().ToList().ForEach(f => f.Close());
             Application.Idle += close;
-            excel.ExcelToDataTable_NOPI(firstIsCol, maxReadCol, maxReadRow);
+            excel.ExcelToDataTable_NPOI(firstIsCol, maxReadCol, maxReadRow);
             Application.Idle -= close;
             return excel;
         }
@@ -66,7 +66,7 @@ namespace UIButtonDemo.Tests
         public void EmptyImportPathReadsNothing()
         {
             ExcelOP excel = new ExcelOP();
-            excel.ExcelToDataTable_NOPI(true, 0, 0);
+            excel.ExcelToDataTable_NPOI(true, 0, 0);
             Assert.Null(excel.ExcelDatas);
             Assert.Empty(excel.ExcelData.Columns);
         }

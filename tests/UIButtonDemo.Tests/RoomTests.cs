@@ -55,7 +55,7 @@ namespace UIButtonDemo.Tests
             ExternalCommandData data = Model.Open(Enumerable.Range(0, 300).Select(i => "FamilyInstance|门|M" + i + "||类型=单扇门|宽度=" + i)
                 .Concat(Enumerable.Range(0, 249).Select(i => "HostObject|墙|W" + i + "||类型=常规|厚度=200")).ToArray());
             ExcelOP excel = new ExcelOP(Model.Workbook(".xls", new[] { new[] { "ID" }, new[] { "类型" }, new[] { "宽度" } }), "");
-            excel.ExcelToDataTable_NOPI(false, 1, 0);
+            excel.ExcelToDataTable_NPOI(false, 1, 0);
             excel.DataTableToListByColumn();
             excel.ExportExcelFilePath = Model.TempFile(".xls");
             excel.ElementsToExcelColByRule_NPOI(new FilteredElementCollector(data.Doc()).ToList(), 50, 0, 1);

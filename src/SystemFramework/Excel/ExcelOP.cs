@@ -81,7 +81,7 @@ namespace UIButtonDemo.SystemFramework.Excel
         /// <param name="firstIsCol">首行是列</param>
         /// <param name="maxReadCol">限制列,0为全部</param>
         /// <param name="maxReadRow">限制行,0为全部</param>
-        public void ExcelToDataTable_NOPI(bool firstIsCol, int maxReadCol, int maxReadRow)
+        public void ExcelToDataTable_NPOI(bool firstIsCol, int maxReadCol, int maxReadRow)
         {
             if (this.ImportExcelFilePath == "")
                 return;
@@ -225,7 +225,7 @@ namespace UIButtonDemo.SystemFramework.Excel
                 }
                 catch (Exception)
                 {
-                    // Errors from reading the sheets go to the caller. ExcelToDataTable_NOPI
+                    // Errors from reading the sheets go to the caller. ExcelToDataTable_NPOI
                     // catches them and shows them in a message box.
                     throw;
                 }
