@@ -212,8 +212,8 @@ namespace UIButtonDemo
         /// <param name="e"></param>
         private void tbMaxNum_KeyPress(object sender, KeyPressEventArgs e)
         {
-            // (char)8 is backspace, so deleting digits still works.
-            if (!(Char.IsNumber(e.KeyChar)) && e.KeyChar != (char)8)
+            // Backspace stays allowed, so deleting digits still works.
+            if (!(Char.IsNumber(e.KeyChar)) && e.KeyChar != (char)Keys.Back)
             {
                 e.Handled = true;
             }
